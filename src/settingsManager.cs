@@ -11,6 +11,7 @@ public class settingsManager : MonoBehaviour {
 			QualitySettings.SetQualityLevel(2, true);
 		}
 		
+		doSettings();
 		AudioListener.volume = 0f;
 		startGame();
 	}
