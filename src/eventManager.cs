@@ -67,9 +67,9 @@ public class eventManager : MonoBehaviour {
 				Touch touch = Input.GetTouch (cnt);
 			if (touch.phase == TouchPhase.Began) {									// if one of the touches begins
 					// Because && binds tighter than ||, any touch higher than X/14 + Y/50 counts
-					// regardless of x. On 1080x1920 the x band is 192..1728 and the height limit
-					// is 115. The upper x bound uses Y, not X.
-					if(touch.position.x > (X/7 + Y/50) && touch.position.x < (Y-(X/7 + Y/50)) || touch.position.y > (X/14 + Y/50)){	// in the correct area
+					// regardless of x. On 1080x1920 the x band is 192..888 and the height limit
+					// is 115.
+					if(touch.position.x > (X/7 + Y/50) && touch.position.x < (X-(X/7 + Y/50)) || touch.position.y > (X/14 + Y/50)){	// in the correct area
 				// Touches are ignored while the settings or the other menu is open.
 				if(!(GUIObject.GetComponent<GUIScript>().settings) && !(GUIObject.GetComponent<GUIScript>().everPlayMenu)) {		// not in settings
 						gameStarted = true;													// game has started
