@@ -189,6 +189,7 @@ public Texture2D stopBtnTex, recordBtnTex, faceOnTex, faceOffTex;
 		}
 		
 		if (PlayerPrefs.GetInt("battery") == 1) {
+			battery = true;
 			styleGraphics.normal.background = orangeEmpty;
 		}
 		
