@@ -183,6 +183,7 @@ public Texture2D stopBtnTex, recordBtnTex, faceOnTex, faceOffTex;
 		// settings screen matches what was stored.
 		if (PlayerPrefs.GetInt("mute") == 0) {
 			sound = true;
+			AudioListener.volume = 1;
 		} else {
 			sound = false;
 			styleMute.normal.background = orangeEmpty;
