@@ -59,9 +59,8 @@ public class radController : MonoBehaviour
             // This value is always overwritten by the sine below.
             float YPos = 3 * i;
             float ZPos = 0;
-            // Integer division: with 7 cars the step is 51 degrees, not 51.43, leaving a gap
-            // before the first slot.
-            float aantalGraden = i * (360 / aantalInRad);
+            // The step is divided as floats, so with 7 cars it is 51.43 degrees and the circle is even.
+            float aantalGraden = i * (360f / aantalInRad);
             ZPos = 25 * Mathf.Cos(aantalGraden * Mathf.PI / 180);
             YPos = 25 * Mathf.Sin(aantalGraden * Mathf.PI / 180);
 
