@@ -367,9 +367,7 @@ public class policeAndArmyManager : MonoBehaviour
                         blockJeepList[j].transform.position = road.transform.position + new Vector3(0, 1, direction);
                     } else 
                     {
-                        // Jeep and tank roadblocks use -direction on the x axis, unlike the police
-                        // and SWAT roadblocks.
-                        blockJeepList[j].transform.position = road.transform.position + new Vector3(-direction, 1, 0);
+                        blockJeepList[j].transform.position = road.transform.position + new Vector3(direction, 1, 0);
                     }
 
                     blockJeepList[j].transform.eulerAngles = new Vector3(0, rotation, 0);
@@ -390,7 +388,7 @@ public class policeAndArmyManager : MonoBehaviour
                         blockTankList[j].transform.position = road.transform.position + new Vector3(0, 1, direction);
                     } else
                     {
-                        blockTankList[j].transform.position = road.transform.position + new Vector3(-direction, 1, 0);
+                        blockTankList[j].transform.position = road.transform.position + new Vector3(direction, 1, 0);
                     }
 
                     blockTankList[j].transform.eulerAngles = new Vector3(0, rotation, 0);
