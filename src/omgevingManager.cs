@@ -476,7 +476,7 @@ public class omgevingManager : MonoBehaviour
 
 	/// <summary>
 	/// Shape 0 leaves the material and tag untouched. Other shapes use texture index shape - 1.
-	/// Scenery types 0 and 2 both use the grass set.
+	/// Scenery type 0 (city) uses the normal set, 1 the desert set and 2 the grass set.
 	/// </summary>
 	void giveTexture(GameObject road){
 
@@ -487,7 +487,7 @@ public class omgevingManager : MonoBehaviour
 
 
 		if (omgevingSoort[0]) {
-			road.renderer.material.mainTexture = texGrass[sh-1];
+			road.renderer.material.mainTexture = texNormal[sh-1];
 			road.tag = "grass";
 		}
 
