@@ -14,7 +14,7 @@ touch X Y             a tap at screen pixel X,Y (origin bottom-left)
 hold X Y / release    a touch held down until released
 swipe X1 Y1 X2 Y2     a touch that begins at one point and ends at the other
 key NAME              a key (Escape) pressed for one frame
-click STYLE           a click in the middle of the button last drawn with that style
+click STYLE           a click in the middle of the button last drawn with that style, then a frame
 gui                   what the last GUI pass drew
 prefs / pref KEY VALUE   the saved preferences / set one
 move TAG X Y Z        put the first active object with that tag there
@@ -83,6 +83,7 @@ quit                  stop";
         GuiItem button = EngineHost.gui.LastOrDefault(g => g.kind == "button" && g.style == style);
         if (button == null) return "no button drawn with style " + style;
         EngineHost.click(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2);
+        EngineHost.frames(1);
         return "";
     }
 
