@@ -103,6 +103,14 @@ quit                  stop";
     {
         GameObject car = GameObject.FindGameObjectWithTag("mainCar");
         string head = "scene " + Application.loadedLevel + ", time " + Time.time.ToString("F2") + (car ? ", car at " + car.transform.position : "");
-        return head + "\n" + string.Join("\n", EngineHost.objects.GroupBy(g => g.name).OrderBy(g => g.Key).Select(g => g.Key + " " + g.Count()));
+        return head + "\n" + string.Join("\n", EngineHost.objects.GroupBy(g => g.name).OrderBy(g => g.Key).Select(g => g.Key + " " + g.Count() + state(g)));
+    }
+
+    // Effects that emit and sounds that play, which a player would see and hear.
+    static string state(IEnumerable<GameObject> named)
+    {
+        int emitting = named.Count(g => g.particleSystem && g.particleSystem.isPlaying && g.particleSystem.enableEmission);
+        int playing = named.Count(g => g.audio && g.audio.isPlaying);
+        return (emitting > 0 ? " (" + emitting + " emitting)" : "") + (playing > 0 ? " (" + playing + " playing)" : "");
     }
 }

@@ -166,8 +166,9 @@ public static class Scenes
         checkGroundmaterial ground = car.AddComponent<checkGroundmaterial>();
         ground.RR = make("wheelRR", "Untagged", car, 1, -0.3f, -1.5f).AddComponent<WheelCollider>();
         ground.RL = make("wheelRL", "Untagged", car, -1, -0.3f, -1.5f).AddComponent<WheelCollider>();
+        // The shield and water effects wait to be played; the dust plays, its emission set by the script.
         foreach (FieldInfo f in typeof(checkGroundmaterial).GetFields())
-            if (f.FieldType == typeof(ParticleSystem)) f.SetValue(ground, effect(f.Name, car));
+            if (f.FieldType == typeof(ParticleSystem)) f.SetValue(ground, effect(f.Name, car, true, !f.Name.StartsWith("SH") && !f.Name.Contains('w')));
         make("carTrigger", "carTrigger", car).AddComponent<Collider>();
         return car;
     }
@@ -210,8 +211,9 @@ public static class Scenes
         objectPositionReset reset = block.AddComponent<objectPositionReset>();
         GameObject barrier = model(make("barrier", "Untagged", block, 0, 0, 0));
         GameObject pilon = model(make("pilon", "pilon", block, 2, 0, 0));
-        reset.objectToSet = new Transform[] { barrier.transform, pilon.transform };
-        reset.objectPosition = new Vector3[] { barrier.transform.localPosition, pilon.transform.localPosition };
+        // The pilon first: it is back in place at the end of the frame that reuses the roadblock.
+        reset.objectToSet = new Transform[] { pilon.transform, barrier.transform };
+        reset.objectPosition = new Vector3[] { pilon.transform.localPosition, barrier.transform.localPosition };
         reset.objectRotation = new Vector3[] { Vector3.zero, Vector3.zero };
         foreach (Transform part in reset.objectToSet) part.gameObject.AddComponent<Rigidbody>();
         reset.block = true;

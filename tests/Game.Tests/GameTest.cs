@@ -45,7 +45,22 @@ public abstract class GameTest : IDisposable
         run("frames 30", "touch 540 1000");
     }
 
+    // Falls in the water and waits until the game-over buttons have grown in.
+    protected static void gameOver() { run("enter carTrigger water", "frames 400"); }
+
+    // Loads a scene as the game does; its objects are there, their Start comes with the next frame.
+    protected static void load(string scene)
+    {
+        Application.LoadLevel(scene);
+        run("frames 1");
+    }
+
     protected static string gui { get { return Commands.run("gui"); } }
+    protected static GUIScript mainGui { get { return find<GUIScript>("mainGui"); } }
+    protected static omgevingManager world { get { return find<omgevingManager>("omgevingsManager"); } }
+    protected static GameObject car { get { return GameObject.FindGameObjectWithTag("mainCar"); } }
+    protected static GameObject named(string name) { return EngineHost.objects.Find(o => o.name == name); }
+    protected static int countNamed(string name) { return EngineHost.objects.Count(o => o.name == name); }
     protected static T find<T>(string tag) where T : Component { return GameObject.FindGameObjectWithTag(tag).GetComponent<T>(); }
     protected static int count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
     protected static bool logged(string text) { return EngineHost.log.Any(l => l.Contains(text)); }
