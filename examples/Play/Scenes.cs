@@ -249,7 +249,7 @@ public static class Scenes
         pursuit.roadBlockTank = roadBlock("roadBlockTank");
         pursuit.policeMax = 6;
         pursuit.swatMax = 4;
-        pursuit.jeepMax = 4;
+        pursuit.jeepMax = 3;
         pursuit.tankMax = 3;
         pursuit.blockPoliceMax = pursuit.blockSwatMax = pursuit.blockJeepMax = pursuit.blockTankMax = 2;
         return manager;
