@@ -60,6 +60,7 @@ public abstract class GameTest : IDisposable
     protected static omgevingManager world { get { return find<omgevingManager>("omgevingsManager"); } }
     protected static GameObject car { get { return GameObject.FindGameObjectWithTag("mainCar"); } }
     protected static GameObject named(string name) { return EngineHost.objects.Find(o => o.name == name); }
+    protected static Transform child(GameObject parent, string name) { return EngineHost.objects.Find(o => o.transform.parent == parent.transform && o.name == name).transform; }
     protected static int countNamed(string name) { return EngineHost.objects.Count(o => o.name == name); }
     protected static T find<T>(string tag) where T : Component { return GameObject.FindGameObjectWithTag(tag).GetComponent<T>(); }
     protected static int count(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
