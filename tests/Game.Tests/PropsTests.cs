@@ -15,12 +15,12 @@ public class PropsTests : GameTest
         run("frames 130");
         GameObject heli = GameObject.FindGameObjectWithTag("_heliPolice");
         Transform rotor = child(heli, "rotor"), searchLight = child(heli, "searchLight");
-        float turned = rotor.eulerAngles.y;
+        float turned = rotor.localEulerAngles.y;
         GameObject red = find<policeLightsScript>("_policeCar").redLight[0];
         bool wasRed = red.activeSelf;
         run("frames 21");
         Assert.NotEqual(wasRed, red.activeSelf);
-        Assert.NotEqual(turned, rotor.eulerAngles.y);
+        Assert.NotEqual(turned, rotor.localEulerAngles.y);
         run("frames 279");
         Assert.True(heli.transform.position.z > 40);
         Assert.True(Vector3.Distance(heli.transform.position, car.transform.position) < 15);
@@ -84,6 +84,7 @@ public class PropsTests : GameTest
         run("move mainCar 0 0.5 82", "frames 5");
         Assert.True(block.activeSelf);
         Assert.Equal(new Vector3(2, 0, 0), GameObject.FindGameObjectWithTag("pilon").transform.localPosition);
+        block.GetComponent<objectPositionReset>().block = false;
         run("move roadBlock 0 -6 0", "frames 1");
         Assert.False(block.activeSelf);
     }

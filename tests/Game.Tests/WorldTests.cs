@@ -51,6 +51,24 @@ public class WorldTests : GameTest
         Assert.Equal(9, world.newRoad.Distinct().Count());
     }
 
+    // The tiles that move take the three free roads whose edge on the side of the neighbour fits.
+    [Theory]
+    [InlineData(0, 30, 0, 2)]
+    [InlineData(0, -30, 2, 0)]
+    [InlineData(30, 0, 1, 3)]
+    [InlineData(-30, 0, 3, 1)]
+    public void eachNeighbourDecidesTheEdgeOnItsSide(int x, int z, int neighbourEdge, int roadEdge)
+    {
+        start();
+        run("frames 2");
+        foreach (Transform road in world.wegdeel) road.GetComponent<omgevingValues>().connectedTo2 = new[] { 1, 1, 1, 1 };
+        Transform[] fitting = world.wegdeel.Skip(5).Take(3).ToArray();
+        foreach (Transform road in fitting) road.GetComponent<omgevingValues>().connectedTo2[roadEdge] = 2;
+        foreach (Transform tile in world.omgeving) tile.GetComponent<omgevingValues>().connectedTo2[neighbourEdge] = 2;
+        run("move mainCar " + x + " 0.5 " + z, "frames 1");
+        Assert.Equal(3, world.newRoad.Intersect(fitting).Count());
+    }
+
     [Fact]
     public void afterAHundredTriesAnEdgeCode2IsTakenAsClosed()
     {
