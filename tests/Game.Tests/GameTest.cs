@@ -23,7 +23,7 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
-        Assert.Empty(EngineHost.log.Where(l => l.StartsWith("Error")));
+        Assert.DoesNotContain(EngineHost.log, l => l.StartsWith("Error"));
     }
 
     // Loads scene 0; prefs given as "key value" are set first, as on a phone that has played before.
