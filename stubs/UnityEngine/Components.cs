@@ -61,7 +61,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform { get { return gameObject.transform; } }
-        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
     }
 
     public static class Physics

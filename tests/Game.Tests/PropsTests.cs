@@ -5,7 +5,11 @@ using Xunit;
 public class PropsTests : GameTest
 {
     static void holdStill() { car.GetComponent<carController>().speed = 0; }
-    static float facing(Transform from, Vector3 to) { return Vector3.Dot(from.forward, (to - from.position).normalized); }
+    static float facing(Transform from, Vector3 to)
+    {
+        Vector3 f = from.forward, d = (to - from.position).normalized;
+        return f.x * d.x + f.y * d.y + f.z * d.z;
+    }
 
     [Fact]
     public void helicoptersFollowAndLightTheCarWhilePoliceLightsFlash()
