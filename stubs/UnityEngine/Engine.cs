@@ -185,9 +185,17 @@ namespace UnityEngine
             }
         }
 
-        static MonoBehaviour[] live()
+        static bool live(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && b.gameObject.inScene; }
+
+        // Each pass goes over the scripts that were live when it began; one switched off meanwhile is left out.
+        static void each(string message, bool starting)
         {
-            return behaviours.FindAll(b => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && b.gameObject.inScene).ToArray();
+            foreach (MonoBehaviour b in behaviours.FindAll(live))
+            {
+                if (!live(b) || b.started == starting) continue;
+                if (starting) b.started = true;
+                call(b, message);
+            }
         }
 
         internal static void runFrame(Action physics)
@@ -195,10 +203,9 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = EngineHost.step * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour b in live())
-                if (!b.started && !b.destroyed) { b.started = true; call(b, "Start"); }
+            each("Start", true);
             physics();
-            foreach (MonoBehaviour b in live()) if (b.started) call(b, "Update");
+            each("Update", false);
             foreach (Invocation i in invokes.ToArray())
             {
                 if (i.due > Time.time) continue;
@@ -208,7 +215,7 @@ namespace UnityEngine
             resume(0);
             resume(1);
             GUI.beginPass();
-            foreach (MonoBehaviour b in live()) if (b.started) call(b, "OnGUI");
+            each("OnGUI", false);
             GUI.endPass();
             resume(2);
             foreach (Object o in toDestroy.ToArray()) destroy(o);
