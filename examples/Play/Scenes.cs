@@ -118,7 +118,7 @@ public static class Scenes
         effect("waterParticles", null, false, false, "waterParticles");
         effect("bubbleParticles", null, false, false, "bubbleParticles");
 
-        GameObject traffic = trafficManager(car);
+        GameObject traffic = trafficManager();
         GameObject pursuit = policeAndArmyManager(car);
         events.trafficManager = traffic.transform;
         events.omgevingManager = omgevingManager(car, traffic, pursuit).transform;
@@ -255,7 +255,7 @@ public static class Scenes
         return manager;
     }
 
-    static GameObject trafficManager(GameObject car)
+    static GameObject trafficManager()
     {
         GameObject manager = make("trafficManager");
         trafficManager traffic = manager.AddComponent<trafficManager>();
