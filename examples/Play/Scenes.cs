@@ -123,6 +123,10 @@ public static class Scenes
         events.trafficManager = traffic.transform;
         events.omgevingManager = omgevingManager(car, traffic, pursuit).transform;
 
+        // Ground beside the road for the rear wheels' effects: verges and the four shield pads.
+        foreach (string ground in new[] { "grass", "sand", "sh1", "sh2", "sh3", "sh4" })
+            make(ground + "Ground", ground, null, -8, 0, 0).AddComponent<Collider>();
+
         GameObject water = make("water", "water", null, 60, 0, 60);
         water.AddComponent<Collider>();
         water.AddComponent<waterTrigger>();
