@@ -61,8 +61,9 @@ quit                  stop";
                 case "hit": EngineHost.hit(tagged(a[1]), tagged(a[2])); return "";
                 case "ground":
                     checkGroundmaterial wheels = tagged("mainCar").GetComponent<checkGroundmaterial>();
-                    EngineHost.ground(wheels.RR, tagged(a[1]));
-                    EngineHost.ground(wheels.RL, tagged(a[1]));
+                    GameObject under = tagged(a[1]);
+                    EngineHost.ground(wheels.RR, under);
+                    EngineHost.ground(wheels.RL, under);
                     return "";
                 case "ads":
                     AdColony.videoAvailable = a[1] == "adcolony";

@@ -59,6 +59,10 @@ public abstract class GameTest : IDisposable
     protected static GUIScript mainGui { get { return find<GUIScript>("mainGui"); } }
     protected static omgevingManager world { get { return find<omgevingManager>("omgevingsManager"); } }
     protected static GameObject car { get { return GameObject.FindGameObjectWithTag("mainCar"); } }
+    protected static policeAndArmyManager pursuit { get { return world.policeArmyManager.GetComponent<policeAndArmyManager>(); } }
+
+    // Keeps the car where it started, so that no tile moves.
+    protected static void holdStill() { car.GetComponent<carController>().speed = 0; }
     protected static GameObject named(string name) { return EngineHost.objects.Find(o => o.name == name); }
     protected static Transform child(GameObject parent, string name) { return EngineHost.objects.Find(o => o.transform.parent == parent.transform && o.name == name).transform; }
     protected static int countNamed(string name) { return EngineHost.objects.Count(o => o.name == name); }

@@ -4,7 +4,6 @@ using Xunit;
 
 public class PropsTests : GameTest
 {
-    static void holdStill() { car.GetComponent<carController>().speed = 0; }
     static float facing(Transform from, Vector3 to)
     {
         Vector3 f = from.forward, d = (to - from.position).normalized;

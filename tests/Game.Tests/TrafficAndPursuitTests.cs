@@ -5,11 +5,6 @@ using Xunit;
 public class TrafficAndPursuitTests : GameTest
 {
     static trafficManager traffic { get { return find<eventManager>("eventManager").trafficManager.GetComponent<trafficManager>(); } }
-    static policeAndArmyManager pursuit { get { return world.policeArmyManager.GetComponent<policeAndArmyManager>(); } }
-
-    // Keeps the car where it started, so that no tile moves.
-    static void holdStill() { car.GetComponent<carController>().speed = 0; }
-
     [Fact]
     public void trafficDrivesOffOnNewTilesAndIsPutAwayFarBehind()
     {
