@@ -67,7 +67,7 @@ namespace UnityEngine
             if (v is Delegate) return engine;
             if (v is Array a)
             {
-                if (a.Rank != 1) { result = a.Clone(); return engine; }
+                if (a.Rank != 1) return false;
                 Array copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                 for (int i = 0; i < a.Length; i++)
                     if (copyValue(a.GetValue(i), engine, map, out object element)) copy.SetValue(element, i);
