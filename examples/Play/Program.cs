@@ -1,5 +1,5 @@
 // The start: builds the game's scenes in the stand-in engine, loads scene 0 and plays from the
-// commands read on standard input, until the input ends or "quit".
+// commands read on standard input, until the input ends, "quit", or the game quits.
 using System;
 using UnityEngine;
 
@@ -11,7 +11,7 @@ public static class Program
         EngineHost.start();
         Console.WriteLine("The game is loaded (scene 0). Type help for the commands.");
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        while (!EngineHost.quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             if (line.Trim().Length == 0) continue;
             Console.WriteLine("> " + line.Trim());
