@@ -71,7 +71,7 @@ namespace UnityEngine
             foreach (GameObject g in Engine.objects)
             {
                 Collider c = g.GetComponent<Collider>();
-                if (c && g.inScene && g.activeInHierarchy && Vector3.Distance(g.transform.position, position) <= radius) found.Add(c);
+                if (c && g.activeInScene && Vector3.Distance(g.transform.position, position) <= radius) found.Add(c);
             }
             return found.ToArray();
         }

@@ -81,7 +81,7 @@ namespace UnityEngine
             {
                 Serializer.giveDefaults(b);
                 behaviours.Add(b);
-                if (suspend == 0 && g.inScene && g.activeInHierarchy) wakeComponent(b);
+                if (suspend == 0 && g.activeInScene) wakeComponent(b);
             }
             return c;
         }
@@ -89,7 +89,7 @@ namespace UnityEngine
         // Awake and OnEnable for the scripts of an object tree that has become active.
         internal static void wake(GameObject g)
         {
-            if (!g.activeInHierarchy || !g.inScene) return;
+            if (!g.activeInScene) return;
             foreach (Component c in g.components.ToArray()) wakeComponent(c);
             foreach (Transform child in g.transform.children.ToArray()) wake(child.gameObject);
         }
@@ -108,7 +108,7 @@ namespace UnityEngine
             List<GameObject> woken = new List<GameObject>(pendingWake);
             pendingWake.Clear();
             foreach (GameObject g in woken)
-                if (g.inScene && g.activeInHierarchy)
+                if (g.activeInScene)
                     foreach (Component c in g.components.ToArray()) wakeComponent(c);
         }
 
@@ -185,7 +185,7 @@ namespace UnityEngine
             }
         }
 
-        static bool live(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && b.gameObject.inScene; }
+        static bool live(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInScene; }
 
         // Each pass goes over the scripts that were live when it began; one switched off meanwhile is left out.
         static void each(string message, bool starting)

@@ -73,7 +73,7 @@ namespace UnityEngine
             foreach (GameObject g in Engine.objects.ToArray())
             {
                 Rigidbody body = g.GetComponent<Rigidbody>();
-                if (body && g.inScene && g.activeInHierarchy) body.move(Time.deltaTime);
+                if (body && g.activeInScene) body.move(Time.deltaTime);
             }
         }
 
@@ -114,7 +114,7 @@ namespace UnityEngine
 
         public static IList<GuiItem> gui { get { return GUI.lastPass; } }
         public static IDictionary<string, object> prefs { get { return PlayerPrefs.values; } }
-        public static List<GameObject> objects { get { return Engine.objects.FindAll(g => g.inScene && g.activeInHierarchy); } }
+        public static List<GameObject> objects { get { return Engine.objects.FindAll(g => g.activeInScene); } }
 
         // The first object touches the trigger of the second; both objects' scripts hear of it.
         public static void enter(GameObject other, GameObject trigger)

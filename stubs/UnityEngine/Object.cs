@@ -59,6 +59,7 @@ namespace UnityEngine
             get { Transform p = transform.parentTransform; return activeFlag && (ReferenceEquals(p, null) || p.gameObject.activeInHierarchy); }
         }
         internal bool inScene { get { return !destroyed && !transform.root.gameObject.template; } }
+        internal bool activeInScene { get { return inScene && activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -85,12 +86,12 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject g in Engine.objects) if (g.tag == tag && g.inScene && g.activeInHierarchy) return g;
+            foreach (GameObject g in Engine.objects) if (g.tag == tag && g.activeInScene) return g;
             return null;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.objects.FindAll(g => g.tag == tag && g.inScene && g.activeInHierarchy).ToArray();
+            return Engine.objects.FindAll(g => g.tag == tag && g.activeInScene).ToArray();
         }
     }
 
@@ -168,7 +169,7 @@ namespace UnityEngine
             {
                 bool was = isEnabled;
                 isEnabled = value;
-                if (value && !was && this is MonoBehaviour b && gameObject.inScene && gameObject.activeInHierarchy && Engine.suspend == 0)
+                if (value && !was && this is MonoBehaviour b && gameObject.activeInScene && Engine.suspend == 0)
                     Engine.wakeComponent(b);
             }
         }
