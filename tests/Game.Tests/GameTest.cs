@@ -59,6 +59,7 @@ public abstract class GameTest : IDisposable
     protected static GUIScript mainGui { get { return find<GUIScript>("mainGui"); } }
     protected static omgevingManager world { get { return find<omgevingManager>("omgevingsManager"); } }
     protected static GameObject car { get { return GameObject.FindGameObjectWithTag("mainCar"); } }
+    protected static trafficManager traffic { get { return find<eventManager>("eventManager").trafficManager.GetComponent<trafficManager>(); } }
     protected static policeAndArmyManager pursuit { get { return world.policeArmyManager.GetComponent<policeAndArmyManager>(); } }
 
     // Keeps the car where it started, so that no tile moves.

@@ -13,7 +13,7 @@ public class MenuTests : GameTest
         run("touch 540 1000", "frames 60");
         Assert.True(find<eventManager>("eventManager").gameStarted);
         Assert.True(world.gameStarted);
-        Assert.True(find<eventManager>("eventManager").trafficManager.GetComponent<trafficManager>().gameStarted);
+        Assert.True(traffic.gameStarted);
         Assert.Equal(1, mainGui.aantalSterren);
         Assert.DoesNotContain("button styleCar", gui);
         Assert.Equal(35, GameObject.FindGameObjectWithTag("policeCar").transform.position.z, 0);

@@ -4,7 +4,6 @@ using Xunit;
 
 public class TrafficAndPursuitTests : GameTest
 {
-    static trafficManager traffic { get { return find<eventManager>("eventManager").trafficManager.GetComponent<trafficManager>(); } }
     [Fact]
     public void trafficDrivesOffOnNewTilesAndIsPutAwayFarBehind()
     {

@@ -126,7 +126,7 @@ public class WorldTests : GameTest
         world.omgevingSoort = new bool[] { true, false, false };
         buildGrid(1, 1, 1, 2, 2, 1, 2, 2, 4, 4, 4, 5, 5, 4, 5, 5);
         run("move mainCar 0 0.5 30", "frames 40");
-        GameObject block = EngineHost.objects.Find(o => o.name == "block0(Clone)");
+        GameObject block = named("block0(Clone)");
         Assert.NotNull(block);
         Assert.Equal(270, block.transform.eulerAngles.y, 1);
     }
