@@ -15,6 +15,7 @@ public class objectPositionReset : MonoBehaviour {
     public Vector3[] objectRotation;
     public bool block;
     public Transform pilon;
+    bool resetting;
 	// Use this for initialization
 	void Start () {
         getPositions();
@@ -32,8 +33,9 @@ public class objectPositionReset : MonoBehaviour {
 	void Update () {
         if (block)
         {
-            // With block set, the whole obstacle is disabled once the pilon falls below y = -5.
-            if (pilon.position.y < -5)
+            // With block set, the whole obstacle is disabled once the pilon falls below y = -5,
+            // but not while a reset is still putting it back.
+            if (pilon.position.y < -5 && !resetting)
             {
                 this.gameObject.SetActive(false);
             }
@@ -51,6 +53,7 @@ public class objectPositionReset : MonoBehaviour {
     {
         // Waits one frame so restoring positions and velocities happens after activation; each
         // object is then reset one frame apart.
+        resetting = true;
         yield return new WaitForEndOfFrame();
         Debug.Log("objects are being reset");
         for (int i = 0; i < objectToSet.Length; i++)
@@ -64,6 +67,7 @@ public class objectPositionReset : MonoBehaviour {
             }
             yield return new WaitForEndOfFrame();
         }
+        resetting = false;
         
         
     }

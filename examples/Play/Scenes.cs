@@ -215,9 +215,8 @@ public static class Scenes
         objectPositionReset reset = block.AddComponent<objectPositionReset>();
         GameObject barrier = model(make("barrier", "Untagged", block, 0, 0, 0));
         GameObject pilon = model(make("pilon", "pilon", block, 2, 0, 0));
-        // The pilon first: it is back in place at the end of the frame that reuses the roadblock.
-        reset.objectToSet = new Transform[] { pilon.transform, barrier.transform };
-        reset.objectPosition = new Vector3[] { pilon.transform.localPosition, barrier.transform.localPosition };
+        reset.objectToSet = new Transform[] { barrier.transform, pilon.transform };
+        reset.objectPosition = new Vector3[] { barrier.transform.localPosition, pilon.transform.localPosition };
         reset.objectRotation = new Vector3[] { Vector3.zero, Vector3.zero };
         foreach (Transform part in reset.objectToSet) part.gameObject.AddComponent<Rigidbody>();
         reset.block = true;
