@@ -1079,13 +1079,13 @@ public class omgevingManager : MonoBehaviour
 				}
 			}
 			
-			// building4Nr is set back to 0 once it has passed the last index, then incremented
-			// below.
+			// building4Nr moves on to the next entry and is set back to 0 once it has passed the
+			// last index.
+			building4Nr++;
 			if(building4Nr > gebouwen4.Count -1){
 				building4Nr = 0;
 			}
 
-			building4Nr++;
 		}
 	}
 }
