@@ -65,12 +65,14 @@ public class checkGroundmaterial : MonoBehaviour {
 					RRs2.enableEmission = true;
 
 					RRg2.enableEmission = false;
+					SH1.enableEmission = SH2.enableEmission = SH3.enableEmission = SH4.enableEmission = false;	// off the shield ground
 
 
 				}	else if(getInfo1.collider.gameObject.tag == "grass")	{			// grass
 					RRg2.enableEmission = true;
 
 					RRs2.enableEmission = false;
+					SH1.enableEmission = SH2.enableEmission = SH3.enableEmission = SH4.enableEmission = false;	// off the shield ground
 				}	else if(getInfo1.collider.gameObject.tag == "water"){			// water, no effect
 				} else if(getInfo1.collider.gameObject.tag == "sh1") {									// Shield ground 1
 					// Play is only called when stopped, since restarting every frame would reset
