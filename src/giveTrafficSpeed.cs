@@ -13,7 +13,7 @@ public class giveTrafficSpeed : MonoBehaviour {
     void OnEnable () {
         // Each activation restarts the car at 6 units per second forward, so pooled cars drive off
         // again when reused.
-        gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0) + transform.forward * 6;
+        gameObject.GetComponent<Rigidbody>().velocity = transform.forward * 6;
     }
 
     // check if traffic cars are close, if not --> disable them
@@ -22,11 +22,11 @@ public class giveTrafficSpeed : MonoBehaviour {
         Invoke("checkDistance", 1);
         
         // Cars more than 100 units from mainCar, or fallen below y -5, are put away.
-        if(Vector3.Distance(mainCar.GetComponent<Transform>().position, gameObject.GetComponent<Transform>().position) > 100) {
+        if(Vector3.Distance(mainCar.position, transform.position) > 100) {
             disableCar();
         }
 		
-		else if(gameObject.GetComponent<Transform>().position.y < -5) {
+		else if(transform.position.y < -5) {
 			disableCar();
 		}
     }

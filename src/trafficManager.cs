@@ -60,7 +60,7 @@ public class trafficManager : MonoBehaviour {
                             // manager's forward axis; the first lane's cars start from rest.
                             if (i == 1)
                             {
-                                trafficList[k].GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0) + (transform.forward * 8);
+                                trafficList[k].GetComponent<Rigidbody>().velocity = transform.forward * 8;
                             }
                             break;
                         }
