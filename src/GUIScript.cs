@@ -745,7 +745,7 @@ if (kadoMove) {
 	hideGui = true;
 			
 				
-			present = Instantiate(kado, new Vector3 (mainCam.transform.position.x, mainCam.transform.position.y, mainCam.transform.position.z) + mainCam.transform.forward * 10, Quaternion.identity) as GameObject;
+			present = Instantiate(kado, mainCam.transform.position + mainCam.transform.forward * 10, Quaternion.identity) as GameObject;
 			present.transform.parent = mainCam.transform;
 			
 			targetVariable = 4.2f;
