@@ -16,10 +16,9 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
         public RigidbodyConstraints constraints;
 
-        public void AddForce(Vector3 force) { velocity = velocity + force * (Time.fixedDeltaTime / mass); }
+        public void AddForce(Vector3 force) { velocity = velocity + force * Time.fixedDeltaTime; }
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
@@ -112,18 +111,17 @@ namespace UnityEngine
         public Material material = new Material();
     }
 
-    // Plays on activation when playOnAwake is set; alive while playing, for its duration unless it loops.
+    // Plays on activation when playOnAwake is set; alive while playing, for a second unless it loops.
     public class ParticleSystem : Component
     {
         public bool playOnAwake = true;
         public bool loop = true;
-        public float duration = 1;
         public bool enableEmission = true;
         bool playing;
         float startedAt;
 
         public void Play() { playing = true; startedAt = Time.time; }
-        public bool isPlaying { get { return playing && (loop || Time.time - startedAt < duration); } }
+        public bool isPlaying { get { return playing && (loop || Time.time - startedAt < 1); } }
         public bool IsAlive() { return isPlaying; }
     }
 

@@ -14,7 +14,7 @@ namespace UnityEngine
         public static readonly List<string> log = new List<string>();
         public static TextWriter output = Console.Out;
 
-        class Finger { public int id; public Vector2 position; public bool begun, ending; }
+        class Finger { public Vector2 position; public bool begun, ending; }
         static readonly List<Finger> fingers = new List<Finger>();
         static readonly List<Action> contacts = new List<Action>();
 
@@ -58,7 +58,7 @@ namespace UnityEngine
         {
             List<Touch> touches = new List<Touch>();
             foreach (Finger f in fingers)
-                touches.Add(new Touch { fingerId = f.id, position = f.position, phase = f.begun ? TouchPhase.Began : f.ending ? TouchPhase.Ended : TouchPhase.Stationary });
+                touches.Add(new Touch { position = f.position, phase = f.begun ? TouchPhase.Began : f.ending ? TouchPhase.Ended : TouchPhase.Stationary });
             Input.touches = touches.ToArray();
             Engine.runFrame(physics);
             fingers.RemoveAll(f => f.ending);
@@ -80,7 +80,7 @@ namespace UnityEngine
         // Screen pixels, origin bottom-left.
         public static void hold(float x, float y)
         {
-            fingers.Add(new Finger { id = fingers.Count, position = new Vector2(x, y), begun = true });
+            fingers.Add(new Finger { position = new Vector2(x, y), begun = true });
             frame();
         }
 

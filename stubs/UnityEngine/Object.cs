@@ -194,5 +194,4 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction { }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 }

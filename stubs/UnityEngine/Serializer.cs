@@ -13,12 +13,12 @@ namespace UnityEngine
 
         static bool isEngine(Type t) { return t.Namespace == "UnityEngine"; }
 
-        // Engine types keep all their state; a script keeps its public and [SerializeField] fields.
+        // Engine types keep all their state; a script keeps its public fields.
         static IEnumerable<FieldInfo> fields(Type type)
         {
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(declared))
-                    if (!f.IsNotSerialized && (isEngine(t) || f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+                    if (!f.IsNotSerialized && (isEngine(t) || f.IsPublic))
                         yield return f;
         }
 
